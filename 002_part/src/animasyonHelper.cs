@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class animasyonHelper : MonoBehaviour
+{
+	public animasyonKontrl animasyonlar;
+
+	public animasyonHelper()
+	{
+	}
+
+	public virtual void Start()
+	{
+		((MonoBehaviour)this).StartCoroutine(sonraCalistir());
+	}
+
+	private IEnumerator sonraCalistir()
+	{
+		// animasyonlar holds no instance until this lookup runs, unless it is set in the
+		// Inspector. The button methods need it filled.
+		yield return (object)new WaitForSeconds(1.5f);
+		animasyonlar = (animasyonKontrl)GameObject.Find("adam1").GetComponent(typeof(animasyonKontrl));
+	}
+
+	/// <summary>
+	/// The coroutine belongs to this helper and stops if this object is deactivated or destroyed.
+	/// </summary>
+	public virtual void EllerHavaya()
+	{
+		((MonoBehaviour)this).StartCoroutine(((animasyonKontrl)animasyonlar).setEllerHavaya());
+	}
+
+	public virtual void AyaklarGeri()
+	{
+		((MonoBehaviour)this).StartCoroutine(((animasyonKontrl)animasyonlar).setAyaklarGeri());
+	}
+
+	public virtual void AdamGeri()
+	{
+		((MonoBehaviour)this).StartCoroutine(((animasyonKontrl)animasyonlar).setAdamGeri());
+	}
+
+	public virtual void GeriyeDon()
+	{
+		((MonoBehaviour)this).StartCoroutine(((animasyonKontrl)animasyonlar).setGeriyeDon());
+	}
+}
