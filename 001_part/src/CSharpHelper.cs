@@ -2,6 +2,10 @@ using UnityEngine;
 
 public partial class CSharpHelper : MonoBehaviour
 {
+    public static bool oyunTamamlandiMi, driftVarMi, taklaAttiMi, motorCarptiMi;
+    public static int driftDeger, taklaBonus;
+    public static float nosDegeri;
+
     /// <summary>
     /// Runs in Awake so these fields are reset before any Start reads them.
     /// </summary>
