@@ -75,6 +75,7 @@ public class WheelEnhance : MonoBehaviour
 	{
 		wheelColScript = (CarWheelColScript)((Component)((Component)this).transform.parent).GetComponent(typeof(CarWheelColScript));
 		wheelCol = (WheelCollider)((Component)((Component)this).transform.parent).GetComponent(typeof(WheelCollider));
+		carScript = (VehicleParent)((Component)((Component)this).transform.root).GetComponent(typeof(VehicleParent));
 		mat = new PhysicMaterial();
 		// friction2 acts along the collider's local right axis, which is sideways to the wheel.
 		mat.frictionDirection2 = Vector3.right;

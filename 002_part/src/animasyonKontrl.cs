@@ -87,5 +87,6 @@ public class animasyonKontrl : MonoBehaviour
 
 	public virtual void butunAnimasyonlariDurdur()
 	{
+		((Component)this).animation.Stop();
 	}
 }

@@ -60,6 +60,7 @@ public class sayac : MonoBehaviour
 			num = (int)(kalanZaman / 60f);
 			num2 = (int)(kalanZaman % 60f);
 		}
+		textGeriyeSayim.text = num + ":" + num2.ToString("00");
 		if (!(cd > 0f))
 		{
 			cd = 0f;
