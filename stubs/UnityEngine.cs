@@ -316,12 +316,18 @@ namespace UnityEngine
 		// Begins an empty scene with no time, input or saved values.
 		public static void NewScene()
 		{
-			scene.Clear();
-			routines.Clear();
+			EmptyScene();
 			Input.keysDown.Clear();
 			Input.held.Clear();
 			PlayerPrefs.ints.Clear();
 			Time.timeScale = 1f;
+		}
+
+		// What a level load ends: the scene's objects, their coroutines and the level's time.
+		static void EmptyScene()
+		{
+			scene.Clear();
+			routines.Clear();
 			Time.timeSinceLevelLoad = 0f;
 			load = -1;
 		}
@@ -357,10 +363,7 @@ namespace UnityEngine
 			Input.keysDown.Clear();
 			if (load < 0) return false;
 			Application.loadedLevel = load;
-			scene.Clear();
-			routines.Clear();
-			Time.timeSinceLevelLoad = 0f;
-			load = -1;
+			EmptyScene();
 			return true;
 		}
 
