@@ -52,7 +52,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void SetActive(bool value) => activeSelf = value;
+		public void SetActive(bool value) => Engine.Disabling(() => activeSelf = value);
 
 		public Component GetComponent(Type type) => Engine.scene.Find(c => c.gameObject == this && type.IsInstanceOfType(c));
 
@@ -326,7 +326,7 @@ namespace UnityEngine
 		// What a level load ends: the scene's objects, their coroutines and the level's time.
 		static void EmptyScene()
 		{
-			scene.Clear();
+			Disabling(scene.Clear);
 			routines.Clear();
 			Time.timeSinceLevelLoad = 0f;
 			load = -1;
@@ -365,6 +365,14 @@ namespace UnityEngine
 			Application.loadedLevel = load;
 			EmptyScene();
 			return true;
+		}
+
+		// Sends OnDisable to the scripts in play that a change takes out of it.
+		internal static void Disabling(Action change)
+		{
+			var before = scene.OfType<MonoBehaviour>().Where(m => m.stage > 0 && m.enabled && m.gameObject.live).ToArray();
+			change();
+			foreach (var m in before.Where(m => !scene.Contains(m) || !m.gameObject.live)) Call(m, "OnDisable");
 		}
 
 		static MonoBehaviour[] Scripts(int stage) =>

@@ -12,7 +12,6 @@ public class JobTests
 {
 	public JobTests()
 	{
-		animasyonKontrl.animasyonDevamEdiyorMu = false;
 		Level.Begin();
 	}
 
@@ -141,6 +140,13 @@ public class JobTests
 		Wait(1.6f);
 		Click("AyaklarGeri");
 		Assert.Equal("ayaklarGeri3Sn", Get<Animation>("adam1").playing);
+		// A restart during the pose's wait leaves the next level's poses free.
+		Click("restartLevel");
+		Assert.True(Engine.Frame());
+		Level.Build();
+		Wait(1.6f);
+		Click("AdamGeri");
+		Assert.Equal("adamGeriyeDon4Sn", Get<Animation>("adam1").playing);
 	}
 
 	[Fact]

@@ -26,6 +26,12 @@ public class animasyonHelper : MonoBehaviour
 		animasyonlar = (animasyonKontrl)GameObject.Find("adam1").GetComponent(typeof(animasyonKontrl));
 	}
 
+	// A pose's coroutine stops with this helper, before it can clear the flag.
+	public virtual void OnDisable()
+	{
+		animasyonKontrl.animasyonDevamEdiyorMu = false;
+	}
+
 	/// <summary>
 	/// The coroutine belongs to this helper and stops if this object is deactivated or destroyed.
 	/// </summary>
