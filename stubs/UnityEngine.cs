@@ -370,7 +370,7 @@ namespace UnityEngine
 		// Sends OnDisable to the scripts in play that a change takes out of it.
 		internal static void Disabling(Action change)
 		{
-			var before = scene.OfType<MonoBehaviour>().Where(m => m.stage > 0 && m.enabled && m.gameObject.live).ToArray();
+			var before = Scripts(1).Concat(Scripts(2)).ToArray();
 			change();
 			foreach (var m in before.Where(m => !scene.Contains(m) || !m.gameObject.live)) Call(m, "OnDisable");
 		}
