@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -118,12 +117,12 @@ public class pauseMenu : MonoBehaviour
 					pauseMenu.LevelTamamlandiMenuGetir();
 					if (Application.loadedLevel < Application.levelCount)
 					{
-						pauseMenu.levelKaydet((object)Application.loadedLevel);
+						pauseMenu.levelKaydet(Application.loadedLevel);
 						((Component)this).gameObject.SendMessage("GPScoreGuncelle");
 					}
 					else
 					{
-						pauseMenu.levelKaydet((object)Application.loadedLevel);
+						pauseMenu.levelKaydet(Application.loadedLevel);
 						((Component)this).gameObject.SendMessage("GPScoreGuncelle");
 					}
 				}
@@ -163,7 +162,7 @@ public class pauseMenu : MonoBehaviour
 		num--;
 		if (num2 < num)
 		{
-			pauseMenu.levelKaydet((object)num2);
+			pauseMenu.levelKaydet(num2);
 			Application.LoadLevel(num2 + 1);
 		}
 		else
@@ -172,12 +171,12 @@ public class pauseMenu : MonoBehaviour
 		}
 	}
 
-	private void levelKaydet(object levelNumarasi)
+	private void levelKaydet(int levelNumarasi)
 	{
 		// leveller must have more entries than the level index. Progress is stored under "level" +
 		// index, such as "level3".
-		leveller[RuntimeServices.UnboxInt32(levelNumarasi)] = 100;
-		PlayerPrefs.SetInt("level" + levelNumarasi, leveller[RuntimeServices.UnboxInt32(levelNumarasi)]);
+		leveller[levelNumarasi] = 100;
+		PlayerPrefs.SetInt("level" + levelNumarasi, leveller[levelNumarasi]);
 		print("level  " + levelNumarasi + "   kayıt edildi");
 	}
 
@@ -236,7 +235,7 @@ public class pauseMenu : MonoBehaviour
 		// timeScale persists across scene loads, so it is reset to 1 before loading.
 		resumeGame();
 		pauseMenu.LoadNextLevel();
-		pauseMenu.levelKaydet((object)Application.loadedLevel);
+		pauseMenu.levelKaydet(Application.loadedLevel);
 	}
 
 	public virtual void resumeOnClick()
