@@ -75,9 +75,8 @@ public class pauseMenu : MonoBehaviour
 
 	public virtual void resumeGame()
 	{
-		pauseMenu pauseMenu = this;
 		Time.timeScale = 1f;
-		pauseMenu.pauseMenuGotur();
+		pauseMenuGotur();
 		Screen.showCursor = true;
 		Screen.lockCursor = false;
 		AudioListener.pause = false;
@@ -88,8 +87,7 @@ public class pauseMenu : MonoBehaviour
 
 	public virtual void pauseGame()
 	{
-		pauseMenu pauseMenu = this;
-		pauseMenu.pauseMenuGetir();
+		pauseMenuGetir();
 		Time.timeScale = 0.00001f;
 		Screen.showCursor = false;
 		Screen.lockCursor = true;
@@ -98,7 +96,6 @@ public class pauseMenu : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		pauseMenu pauseMenu = this;
 		if (!paused)
 		{
 			return;
@@ -114,21 +111,21 @@ public class pauseMenu : MonoBehaviour
 				intBirDefagir = 40;
 				if (bolumTamamlandiMi)
 				{
-					pauseMenu.LevelTamamlandiMenuGetir();
+					LevelTamamlandiMenuGetir();
 					if (Application.loadedLevel < Application.levelCount)
 					{
-						pauseMenu.levelKaydet(Application.loadedLevel);
+						levelKaydet(Application.loadedLevel);
 						((Component)this).gameObject.SendMessage("GPScoreGuncelle");
 					}
 					else
 					{
-						pauseMenu.levelKaydet(Application.loadedLevel);
+						levelKaydet(Application.loadedLevel);
 						((Component)this).gameObject.SendMessage("GPScoreGuncelle");
 					}
 				}
 				else
 				{
-					((MonoBehaviour)this).StartCoroutine(pauseMenu.pauseMenuGetirOyunBitti());
+					((MonoBehaviour)this).StartCoroutine(pauseMenuGetirOyunBitti());
 					((Component)this).gameObject.SendMessage("GPScoreGuncelle");
 				}
 				// Runs once: counts the reklamSayisi stored in PlayerPrefs and disables input.
@@ -139,20 +136,19 @@ public class pauseMenu : MonoBehaviour
 					carptiMi = true;
 					intGecisReklamGosterim++;
 					PlayerPrefs.SetInt("reklamSayisi", intGecisReklamGosterim);
-					pauseMenu.butonlariIptalEt();
+					butonlariIptalEt();
 					((Component)this).gameObject.SendMessage("reklamKontrolEtGoster");
 				}
 			}
 		}
 		else
 		{
-			pauseMenu.pauseMenuGetir();
+			pauseMenuGetir();
 		}
 	}
 
 	private void LoadNextLevel()
 	{
-		pauseMenu pauseMenu = this;
 		int num = default(int);
 		int num2 = default(int);
 		num = Application.levelCount;
@@ -162,7 +158,7 @@ public class pauseMenu : MonoBehaviour
 		num--;
 		if (num2 < num)
 		{
-			pauseMenu.levelKaydet(num2);
+			levelKaydet(num2);
 			Application.LoadLevel(num2 + 1);
 		}
 		else
@@ -231,11 +227,10 @@ public class pauseMenu : MonoBehaviour
 
 	public virtual void nextLevel()
 	{
-		pauseMenu pauseMenu = this;
 		// timeScale persists across scene loads, so it is reset to 1 before loading.
 		resumeGame();
-		pauseMenu.LoadNextLevel();
-		pauseMenu.levelKaydet(Application.loadedLevel);
+		LoadNextLevel();
+		levelKaydet(Application.loadedLevel);
 	}
 
 	public virtual void resumeOnClick()
