@@ -149,17 +149,14 @@ public class pauseMenu : MonoBehaviour
 
 	private void LoadNextLevel()
 	{
-		int num = default(int);
-		int num2 = default(int);
-		num = Application.levelCount;
-		num2 = Application.loadedLevel;
 		// The last valid index is levelCount - 1. From the last level it loads scene 0 without
 		// saving.
-		num--;
-		if (num2 < num)
+		int sonLevel = Application.levelCount - 1;
+		int aktifLevel = Application.loadedLevel;
+		if (aktifLevel < sonLevel)
 		{
-			levelKaydet(num2);
-			Application.LoadLevel(num2 + 1);
+			levelKaydet(aktifLevel);
+			Application.LoadLevel(aktifLevel + 1);
 		}
 		else
 		{
