@@ -36,30 +36,26 @@ public class sayac : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int num;
-		int num2;
+		int dakika;
+		int saniye;
 		if (!PauseMenu.paused)
 		{
 			// Recomputed only while not paused. The pause's 0.00001 timeScale also nearly stops
 			// timeSinceLevelLoad.
 			cd = Baslangic - Time.timeSinceLevelLoad;
-			num = default(int);
-			num2 = default(int);
-			float num3 = default(float);
-			// With cd 125.4, num is 2 and num2 is 5.
-			num = (int)(cd / 60f);
-			num2 = (int)(cd % 60f);
-			num3 = cd % 60f;
+			// With cd 125.4, dakika is 2 and saniye is 5.
+			dakika = (int)(cd / 60f);
+			saniye = (int)(cd % 60f);
 			// goSonuc is 3 minus time since load, so the brake held since Start releases 3 s in.
 			goSonuc = cd - Baslangic + 3f;
 		}
 		else
 		{
 			kalanZaman = cd;
-			num = (int)(kalanZaman / 60f);
-			num2 = (int)(kalanZaman % 60f);
+			dakika = (int)(kalanZaman / 60f);
+			saniye = (int)(kalanZaman % 60f);
 		}
-		textGeriyeSayim.text = num + ":" + num2.ToString("00");
+		textGeriyeSayim.text = dakika + ":" + saniye.ToString("00");
 		if (!(cd > 0f))
 		{
 			cd = 0f;
