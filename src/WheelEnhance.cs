@@ -38,13 +38,13 @@ public class WheelEnhance : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		float steerAngle = wheelCol.steerAngle;
-		Vector3 localEulerAngles = ((Component)this).transform.localEulerAngles;
+		Vector3 localEulerAngles = transform.localEulerAngles;
 		localEulerAngles.y = steerAngle;
-		((Component)this).transform.localEulerAngles = localEulerAngles;
+		transform.localEulerAngles = localEulerAngles;
 		float camber = wheelColScript.camber;
-		Vector3 val = ((Component)this).transform.localEulerAngles;
+		Vector3 val = transform.localEulerAngles;
 		val.z = camber;
-		((Component)this).transform.localEulerAngles = val;
+		transform.localEulerAngles = val;
 		// The handbrake sets forward friction equal to sideways friction: grip 2 and wideFric 1
 		// give 1 for both.
 		if (wheelColScript.ebrake && Input.GetButton(ControlScript.ebrakeButtonStatic))
@@ -72,9 +72,9 @@ public class WheelEnhance : MonoBehaviour
 
 	public virtual void Main()
 	{
-		wheelColScript = (CarWheelColScript)((Component)((Component)this).transform.parent).GetComponent(typeof(CarWheelColScript));
-		wheelCol = (WheelCollider)((Component)((Component)this).transform.parent).GetComponent(typeof(WheelCollider));
-		carScript = (VehicleParent)((Component)((Component)this).transform.root).GetComponent(typeof(VehicleParent));
+		wheelColScript = (CarWheelColScript)transform.parent.GetComponent(typeof(CarWheelColScript));
+		wheelCol = (WheelCollider)transform.parent.GetComponent(typeof(WheelCollider));
+		carScript = (VehicleParent)transform.root.GetComponent(typeof(VehicleParent));
 		mat = new PhysicMaterial();
 		// friction2 acts along the collider's local right axis, which is sideways to the wheel.
 		mat.frictionDirection2 = Vector3.right;
@@ -82,6 +82,6 @@ public class WheelEnhance : MonoBehaviour
 		mat.staticFriction2 = wheelColScript.grip * wheelColScript.wideFric * 0.5f;
 		mat.bounciness = 0.5f;
 		mat.bounceCombine = PhysicMaterialCombine.Average;
-		((Collider)(CapsuleCollider)((Component)this).GetComponent(typeof(CapsuleCollider))).material = mat;
+		((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).material = mat;
 	}
 }

@@ -14,7 +14,7 @@ public class animasyonHelper : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((MonoBehaviour)this).StartCoroutine(sonraCalistir());
+		StartCoroutine(sonraCalistir());
 	}
 
 	private IEnumerator sonraCalistir()
@@ -36,21 +36,21 @@ public class animasyonHelper : MonoBehaviour
 	/// </summary>
 	public virtual void EllerHavaya()
 	{
-		((MonoBehaviour)this).StartCoroutine(((animasyonKontrl)animasyonlar).setEllerHavaya());
+		StartCoroutine(animasyonlar.setEllerHavaya());
 	}
 
 	public virtual void AyaklarGeri()
 	{
-		((MonoBehaviour)this).StartCoroutine(((animasyonKontrl)animasyonlar).setAyaklarGeri());
+		StartCoroutine(animasyonlar.setAyaklarGeri());
 	}
 
 	public virtual void AdamGeri()
 	{
-		((MonoBehaviour)this).StartCoroutine(((animasyonKontrl)animasyonlar).setAdamGeri());
+		StartCoroutine(animasyonlar.setAdamGeri());
 	}
 
 	public virtual void GeriyeDon()
 	{
-		((MonoBehaviour)this).StartCoroutine(((animasyonKontrl)animasyonlar).setGeriyeDon());
+		StartCoroutine(animasyonlar.setGeriyeDon());
 	}
 }

@@ -42,7 +42,7 @@ public class animasyonKontrl : MonoBehaviour
 		if (!animasyonDevamEdiyorMu)
 		{
 			animasyonDevamEdiyorMu = true;
-			((Component)this).animation.Play(ellerHavaya, PlayMode.StopAll);
+			animation.Play(ellerHavaya, PlayMode.StopAll);
 			// The wait, not the clip length, decides when another animation may start.
 			// WaitForSeconds uses scaled time, so a pause keeps the flag set longer.
 			yield return (object)new WaitForSeconds(2.45f);
@@ -56,7 +56,7 @@ public class animasyonKontrl : MonoBehaviour
 		{
 			animasyonDevamEdiyorMu = true;
 			butunAnimasyonlariDurdur();
-			((Component)this).animation.Play(ayaklarGeri, PlayMode.StopAll);
+			animation.Play(ayaklarGeri, PlayMode.StopAll);
 			yield return (object)new WaitForSeconds(2.25f);
 			animasyonDevamEdiyorMu = false;
 		}
@@ -67,7 +67,7 @@ public class animasyonKontrl : MonoBehaviour
 		if (!animasyonDevamEdiyorMu)
 		{
 			animasyonDevamEdiyorMu = true;
-			((Component)this).animation.Play(adamGeri, PlayMode.StopAll);
+			animation.Play(adamGeri, PlayMode.StopAll);
 			yield return (object)new WaitForSeconds(4.45f);
 			animasyonDevamEdiyorMu = false;
 		}
@@ -78,7 +78,7 @@ public class animasyonKontrl : MonoBehaviour
 		if (!animasyonDevamEdiyorMu)
 		{
 			animasyonDevamEdiyorMu = true;
-			((Component)this).animation.Play(geriyeDon, PlayMode.StopAll);
+			animation.Play(geriyeDon, PlayMode.StopAll);
 			yield return (object)new WaitForSeconds(3.3f);
 			animasyonDevamEdiyorMu = false;
 		}
@@ -86,6 +86,6 @@ public class animasyonKontrl : MonoBehaviour
 
 	public virtual void butunAnimasyonlariDurdur()
 	{
-		((Component)this).animation.Stop();
+		animation.Stop();
 	}
 }

@@ -115,18 +115,18 @@ public class pauseMenu : MonoBehaviour
 					if (Application.loadedLevel < Application.levelCount)
 					{
 						levelKaydet(Application.loadedLevel);
-						((Component)this).gameObject.SendMessage("GPScoreGuncelle");
+						gameObject.SendMessage("GPScoreGuncelle");
 					}
 					else
 					{
 						levelKaydet(Application.loadedLevel);
-						((Component)this).gameObject.SendMessage("GPScoreGuncelle");
+						gameObject.SendMessage("GPScoreGuncelle");
 					}
 				}
 				else
 				{
-					((MonoBehaviour)this).StartCoroutine(pauseMenuGetirOyunBitti());
-					((Component)this).gameObject.SendMessage("GPScoreGuncelle");
+					StartCoroutine(pauseMenuGetirOyunBitti());
+					gameObject.SendMessage("GPScoreGuncelle");
 				}
 				// Runs once: counts the reklamSayisi stored in PlayerPrefs and disables input.
 				// SendMessage needs a receiver on this object, or Unity logs an error.
@@ -137,7 +137,7 @@ public class pauseMenu : MonoBehaviour
 					intGecisReklamGosterim++;
 					PlayerPrefs.SetInt("reklamSayisi", intGecisReklamGosterim);
 					butonlariIptalEt();
-					((Component)this).gameObject.SendMessage("reklamKontrolEtGoster");
+					gameObject.SendMessage("reklamKontrolEtGoster");
 				}
 			}
 		}
