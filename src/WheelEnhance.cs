@@ -42,9 +42,9 @@ public class WheelEnhance : MonoBehaviour
 		localEulerAngles.y = steerAngle;
 		transform.localEulerAngles = localEulerAngles;
 		float camber = wheelColScript.camber;
-		Vector3 val = transform.localEulerAngles;
-		val.z = camber;
-		transform.localEulerAngles = val;
+		localEulerAngles = transform.localEulerAngles;
+		localEulerAngles.z = camber;
+		transform.localEulerAngles = localEulerAngles;
 		// The handbrake sets forward friction equal to sideways friction: grip 2 and wideFric 1
 		// give 1 for both.
 		if (wheelColScript.ebrake && Input.GetButton(ControlScript.ebrakeButtonStatic))
