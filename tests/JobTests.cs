@@ -33,7 +33,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J1_SceneStartResetsTheSharedRaceState()
+	public void SceneStartResetsTheSharedRaceState()
 	{
 		CSharpHelper.oyunTamamlandiMi = CSharpHelper.driftVarMi = CSharpHelper.taklaAttiMi = CSharpHelper.motorCarptiMi = true;
 		CSharpHelper.driftDeger = CSharpHelper.taklaBonus = 5;
@@ -45,7 +45,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_WaterPushesAndLiftsTheCar()
+	public void WaterPushesAndLiftsTheCar()
 	{
 		Engine.Frame();
 		// The wheel's collider is pushed by 100 x flow; both colliders lift by 0.2 g at density 1.
@@ -105,7 +105,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_CapsuleFollowsTheWheelAndBrakes()
+	public void CapsuleFollowsTheWheelAndBrakes()
 	{
 		Get<WheelCollider>("wheel").steerAngle = 20f;
 		Engine.Frame();
@@ -135,7 +135,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_PoseButtonPlaysTheClip()
+	public void PoseButtonPlaysTheClip()
 	{
 		Wait(1.6f);
 		Click("AyaklarGeri");
@@ -163,7 +163,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_FiveCarsAheadOfThePlayer()
+	public void FiveCarsAheadOfThePlayer()
 	{
 		Click("arabaOlustur");
 		var z = new List<float>();
@@ -180,7 +180,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_DrivingButtons()
+	public void DrivingButtons()
 	{
 		Wait(3.1f);
 		// Each button, then gas, brake, nitro and flip as they stand.
@@ -208,7 +208,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_EscapePausesAndResumes()
+	public void EscapePausesAndResumes()
 	{
 		Engine.Frame();
 		Escape();
@@ -232,7 +232,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_CountdownShowsMinutesAndSeconds()
+	public void CountdownShowsMinutesAndSeconds()
 	{
 		Get<sayac>("sayac").Baslangic = 125.4f;
 		Engine.Frame();
@@ -255,7 +255,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_TimeUpEndsTheGame()
+	public void TimeUpEndsTheGame()
 	{
 		var console = Console.Out;
 		var log = new StringWriter();
@@ -284,7 +284,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_NextLevelSavesAndLoadsIt()
+	public void NextLevelSavesAndLoadsIt()
 	{
 		Engine.Frame();
 		Click("pauseResumeOnclick");
