@@ -16,9 +16,9 @@ public class arabaGetirJs : MonoBehaviour
 		// is 0 to 8, so arabalar needs 9 entries.
 		for (int i = 0; i < 5; i++)
 		{
-			int num = UnityEngine.Random.Range(0, 9);
-			int num2 = UnityEngine.Random.Range(89, 111);
-			Instantiate(arabalar[num], new Vector3((float)num2, 0.47f, GameObject.FindWithTag("Player").transform.position.z + 230f + (float)(i * 26)), Quaternion.Euler(270f, 0f, 0f));
+			int arabaNo = UnityEngine.Random.Range(0, 9);
+			int xKonum = UnityEngine.Random.Range(89, 111);
+			Instantiate(arabalar[arabaNo], new Vector3(xKonum, 0.47f, GameObject.FindWithTag("Player").transform.position.z + 230f + i * 26), Quaternion.Euler(270f, 0f, 0f));
 		}
 	}
 }
